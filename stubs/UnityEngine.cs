@@ -189,6 +189,11 @@ namespace UnityEngine
         {
             entries[key] = value;
         }
+
+        public static void DeleteAll()
+        {
+            entries.Clear();
+        }
     }
 
     public static class Random
