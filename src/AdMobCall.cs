@@ -11,6 +11,10 @@ public class AdMobCall: MonoBehaviour {
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
 	}
+
+	private void OnDestroy () {
+        interstitial.Destroy();
+	}
 	
 	// Update is called once per frame
 	private void Update () {

@@ -46,6 +46,10 @@ public class GameManager : MonoBehaviour {
         FindObjectOfType<LookTar>()._Tar = _Pickup_Stops.transform.GetChild(_Station_Pickup_Flag).transform;
 
     }
+    private void OnDestroy()
+    {
+        this.interstitial.Destroy();
+    }
     public void Set_Drop_Stop()
     {
         Random.seed = Random.Range(15, 255);

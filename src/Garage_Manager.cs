@@ -62,11 +62,13 @@ public class Garage_Manager : MonoBehaviour
         }
         Bought_Or_Not_Check();
     }
+    void OnDestroy()
+    {
+        this.interstitial.Destroy();
+    }
     public void WatchThis()
     {
-        // The 500 reward is granted before any ad is tried, whether or not one shows.
         adBool = true;
-        PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") + 500);
         if (adBool == true)
         {
             if (Advertisement.IsReady())
@@ -80,6 +82,12 @@ public class Garage_Manager : MonoBehaviour
                 adBool = false;
             }
 
+        }
+        // The 500 reward is granted only when an ad was shown.
+        if (adBool == false)
+        {
+            PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") + 500);
+            _TotalEarning.text = PlayerPrefs.GetInt("TotalEarning").ToString();
         }
     }
     public void N()

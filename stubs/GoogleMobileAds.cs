@@ -1,5 +1,5 @@
 // Stand-in for the AdMob SDK (GoogleMobileAds, GoogleMobileAds.Api): an interstitial loads at once and
-// is used up when shown. Showing prints a line.
+// is used up when shown or destroyed. Showing prints a line.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -36,6 +36,11 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Console.WriteLine("AdMob: interstitial shown");
+            loaded = false;
+        }
+
+        public void Destroy()
+        {
             loaded = false;
         }
     }

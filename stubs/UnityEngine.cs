@@ -253,6 +253,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
+            MonoBehaviour.Send("OnDestroy");
             Object.scene.Clear();
             build(sceneName);
             MonoBehaviour.Send("Awake");

@@ -102,7 +102,7 @@ public class JobTests
     }
 
     [Fact]
-    public void WatchThisEarns500WithAUnityAdThenTheAdMobInterstitial()
+    public void WatchThisEarns500OnlyWhenAUnityAdOrAdMobInterstitialShows()
     {
         Program.Main(new[] { "Garage", "WatchThis" });
         Assert.Equal(500, PlayerPrefs.GetInt("TotalEarning"));
@@ -110,6 +110,9 @@ public class JobTests
         Program.Press("WatchThis");
         Assert.Equal(1000, PlayerPrefs.GetInt("TotalEarning"));
         Assert.Equal(1, Count("AdMob:"));
+        Program.Press("WatchThis");
+        Assert.Equal(1000, PlayerPrefs.GetInt("TotalEarning"));
+        Assert.Equal("1000", Find<Garage_Manager>()._TotalEarning.text);
     }
 
     [Fact]
