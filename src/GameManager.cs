@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour {
     public bool adBool;
     public GameObject _Pickup_Stops;
     public GameObject _Drop_Stops;
-    int _Station_Pickup_Flag, _Station_Drop_Flag;
+    int _Station_Pickup_Index, _Station_Drop_Index;
     public GameObject _Pause_Screen;
     public GameObject Loading;
     public TimeScript StopTime;
@@ -40,10 +40,10 @@ public class GameManager : MonoBehaviour {
         PlayerPrefs.SetString("GameOver", string.Empty);
         Random.seed = Random.Range(15, 255);
         // Int Range excludes the max, so pickup uses children 0 to 2 only.
-        _Station_Pickup_Flag = Random.Range(0, 3);
-        _Pickup_Stops.transform.GetChild(_Station_Pickup_Flag).gameObject.SetActive(true);
+        _Station_Pickup_Index = Random.Range(0, 3);
+        _Pickup_Stops.transform.GetChild(_Station_Pickup_Index).gameObject.SetActive(true);
         
-        FindObjectOfType<LookTar>()._Tar = _Pickup_Stops.transform.GetChild(_Station_Pickup_Flag).transform;
+        FindObjectOfType<LookTar>()._Tar = _Pickup_Stops.transform.GetChild(_Station_Pickup_Index).transform;
 
     }
     private void OnDestroy()
@@ -54,9 +54,9 @@ public class GameManager : MonoBehaviour {
     {
         Random.seed = Random.Range(15, 255);
         // Drop uses children 0 to 10, so _Drop_Stops needs at least 11.
-        _Station_Drop_Flag = Random.Range(0, 11);
-        _Drop_Stops.transform.GetChild(_Station_Drop_Flag).gameObject.SetActive(true);
-        FindObjectOfType<LookTar>()._Tar = _Drop_Stops.transform.GetChild(_Station_Drop_Flag).transform;
+        _Station_Drop_Index = Random.Range(0, 11);
+        _Drop_Stops.transform.GetChild(_Station_Drop_Index).gameObject.SetActive(true);
+        FindObjectOfType<LookTar>()._Tar = _Drop_Stops.transform.GetChild(_Station_Drop_Index).transform;
     }
 
     public void _Pause()
