@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour {
         _Station_Pickup_Index = Random.Range(0, 3);
         _Pickup_Stops.transform.GetChild(_Station_Pickup_Index).gameObject.SetActive(true);
         
-        FindObjectOfType<LookTar>()._Tar = _Pickup_Stops.transform.GetChild(_Station_Pickup_Index).transform;
+        FindObjectOfType<LookTar>()._Tar = _Pickup_Stops.transform.GetChild(_Station_Pickup_Index);
 
     }
     private void OnDestroy()
@@ -56,7 +56,7 @@ public class GameManager : MonoBehaviour {
         // Drop uses children 0 to 10, so _Drop_Stops needs at least 11.
         _Station_Drop_Index = Random.Range(0, 11);
         _Drop_Stops.transform.GetChild(_Station_Drop_Index).gameObject.SetActive(true);
-        FindObjectOfType<LookTar>()._Tar = _Drop_Stops.transform.GetChild(_Station_Drop_Index).transform;
+        FindObjectOfType<LookTar>()._Tar = _Drop_Stops.transform.GetChild(_Station_Drop_Index);
     }
 
     public void _Pause()

@@ -60,7 +60,7 @@ public class GameOver : MonoBehaviour
                 {
 
                     PlayerPrefs.SetInt("UnlockedEpisodes", PlayerPrefs.GetInt("UnlockedEpisodes") + 1);
-                    Next.GetComponent<Button>().interactable = true;
+                    Next.interactable = true;
                 }
             }
 
@@ -87,7 +87,7 @@ public class GameOver : MonoBehaviour
         // unlocked.
         if (PlayerPrefs.GetInt("UnlockedEpisodes") > PlayerPrefs.GetInt("CurrentEpisode"))
         {
-            Next.GetComponent<Button>().interactable = true;
+            Next.interactable = true;
         }
         _Total_Earning.text = PlayerPrefs.GetInt("TotalEarning").ToString();
         Earning.text = PlayerPrefs.GetInt("Earning").ToString();

@@ -56,8 +56,8 @@ public class Garage_Manager : MonoBehaviour
             for (int i = 1; i < _Container.transform.childCount; i++)
             {
 
-                PlayerPrefs.SetInt("Cost" + _Container.transform.GetChild(i).name.ToString(), PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(i).name.ToString()) + 1000);
-                Debug.Log(PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(i).name.ToString()));
+                PlayerPrefs.SetInt("Cost" + _Container.transform.GetChild(i).name, PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(i).name) + 1000);
+                Debug.Log(PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(i).name));
             }
         }
         Bought_Or_Not_Check();
@@ -161,8 +161,8 @@ public class Garage_Manager : MonoBehaviour
     }
     public void Bought_Or_Not_Check()
     {
-        _Curent_Auto_Price.text = PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(index).name.ToString()).ToString();
-        if (PlayerPrefs.GetInt(_Container.transform.GetChild(index).name.ToString() + index.ToString()) == 1)
+        _Curent_Auto_Price.text = PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(index).name).ToString();
+        if (PlayerPrefs.GetInt(_Container.transform.GetChild(index).name + index.ToString()) == 1)
         {
             _Next.GetComponent<Button>().interactable = true;
             _Curent_Auto_Price.text = string.Empty;
@@ -180,13 +180,13 @@ public class Garage_Manager : MonoBehaviour
     public void _Buy_Auto()
     {
         // Equal earnings are enough: 1500 with cost 1000 leaves 500; too little does nothing.
-        if (PlayerPrefs.GetInt("TotalEarning") >= PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(index).name.ToString()))
+        if (PlayerPrefs.GetInt("TotalEarning") >= PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(index).name))
         {
-            PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") - PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(index).name.ToString()));
+            PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") - PlayerPrefs.GetInt("Cost" + _Container.transform.GetChild(index).name));
             _TotalEarning.text = PlayerPrefs.GetInt("TotalEarning").ToString();
-            _TotalEarning.transform.GetComponent<Animation>().CrossFade("Blinko");
+            _TotalEarning.GetComponent<Animation>().CrossFade("Blinko");
 
-            PlayerPrefs.SetInt(_Container.transform.GetChild(index).name.ToString() + index.ToString(), 1);
+            PlayerPrefs.SetInt(_Container.transform.GetChild(index).name + index.ToString(), 1);
             _Curent_Auto_Price.text = string.Empty;
             _Buy.SetActive(false);
             _Next.GetComponent<Button>().interactable = true;
