@@ -137,9 +137,7 @@ public class Garage_Manager : MonoBehaviour
 
     IEnumerator Load_Back_Menu()
     {
-        AsyncOperation asyn = SceneManager.LoadSceneAsync("Menu");
-
-        yield return asyn;
+        yield return SceneManager.LoadSceneAsync("Menu");
     }
 
     public void Next()
@@ -155,9 +153,7 @@ public class Garage_Manager : MonoBehaviour
 
     IEnumerator Load_Next()
     {
-        AsyncOperation asyn = SceneManager.LoadSceneAsync("EpisodeSelection");
-
-        yield return asyn;
+        yield return SceneManager.LoadSceneAsync("EpisodeSelection");
     }
     public void Bought_Or_Not_Check()
     {

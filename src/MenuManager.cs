@@ -22,9 +22,7 @@ public class MenuManager : MonoBehaviour
     }
     IEnumerator Load_Garage()
     {
-        AsyncOperation asyn = SceneManager.LoadSceneAsync("Garage");
-
-        yield return asyn;
+        yield return SceneManager.LoadSceneAsync("Garage");
     }
 
     public void More_Games_Button()
